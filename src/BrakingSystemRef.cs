@@ -1,0 +1,19 @@
+using UnityEngine;
+
+/// <summary>
+/// Marker type. CarScreen and CarsMenu use it to find the brake power stat row.
+/// </summary>
+public class BrakingSystemRef : MonoBehaviour
+{
+    // Start is called before the first frame update
+    void Start()
+    {
+        
+    }
+
+    // Update is called once per frame
+    void Update()
+    {
+        
+    }
+}

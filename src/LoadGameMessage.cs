@@ -1,0 +1,7 @@
+using UnityEngine;
+
+public class LoadGameMessage : MonoBehaviour {
+    public void CloseDialog() {
+        gameObject.SetActive(false);
+    }
+}

@@ -1,0 +1,19 @@
+using UnityEngine;
+
+/// <summary>
+/// Empty; holds no data or behaviour.
+/// </summary>
+public class Striker : MonoBehaviour
+{
+    // Start is called before the first frame update
+    void Start()
+    {
+        
+    }
+
+    // Update is called once per frame
+    void Update()
+    {
+        
+    }
+}
