@@ -490,7 +490,22 @@ public class RoadController : MonoBehaviour
         roadTiles.RemoveAt(0);
     }
 
+    /// <summary>
+    /// Drops the obstacles and coins that the Wiper has destroyed, and destroys and drops those
+    /// more than one tile behind the car.
+    /// </summary>
     public void ClearWrongObstacles (Vector3 carPos)
     {
+        foreach (List<GameObject> list in new[] { obstaclesList, coins })
+        {
+            foreach (GameObject item in list)
+            {
+                if (item && item.transform.position.x < carPos.x - 25)
+                {
+                    Destroy(item);
+                }
+            }
+            list.RemoveAll(item => !item || item.transform.position.x < carPos.x - 25);
+        }
     }
 }
