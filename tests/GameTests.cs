@@ -169,7 +169,7 @@ public class GameTests
         Ahead(Session.Find<RoadController>().dollarCoin, car, 10).GetComponent<Coin>().coinPrice = 5;
         Session.Run("wait 1");
         Assert.Equal(5, Session.Money.money);
-        Assert.Empty(Live<Coin>().Where(c => c.transform.position.z == 20));
+        Assert.DoesNotContain(Live<Coin>(), c => c.transform.position.z == 20);
         car.TakeDamage(1000);
         Session.Run("wait 0.1");
         Assert.Equal(5, PlayerPrefs.GetInt("money"));
