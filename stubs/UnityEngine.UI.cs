@@ -69,39 +69,27 @@ namespace UnityEngine.UI
         public UnityEvent onClick = new UnityEvent();
     }
 
-    public class Slider : Selectable
+    /// <summary>A slider's or dropdown's value: setting it to another value fires onValueChanged.</summary>
+    public class ValueControl<T> : Selectable
     {
-        [SerializeField] float current;
-        public UnityEvent<float> onValueChanged = new UnityEvent<float>();
+        [SerializeField] T current;
+        public UnityEvent<T> onValueChanged = new UnityEvent<T>();
 
-        public float value
+        public T value
         {
             get => current;
             set
             {
-                if (current == value) return;
+                if (Equals(current, value)) return;
                 current = value;
                 onValueChanged.Invoke(value);
             }
         }
     }
 
-    public class Dropdown : Selectable
-    {
-        [SerializeField] int current;
-        public UnityEvent<int> onValueChanged = new UnityEvent<int>();
+    public class Slider : ValueControl<float> { }
 
-        public int value
-        {
-            get => current;
-            set
-            {
-                if (current == value) return;
-                current = value;
-                onValueChanged.Invoke(value);
-            }
-        }
-    }
+    public class Dropdown : ValueControl<int> { }
 
     /// <summary>Pointer down and up handlers, as an event trigger on a button or an area sets them.</summary>
     public class PointerHandler : Behaviour
