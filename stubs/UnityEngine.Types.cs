@@ -15,7 +15,6 @@ namespace UnityEngine
         public Vector2(float x, float y) { this.x = x; this.y = y; }
         public static Vector2 operator +(Vector2 a, Vector2 b) => new Vector2(a.x + b.x, a.y + b.y);
         public static Vector2 operator -(Vector2 a, Vector2 b) => new Vector2(a.x - b.x, a.y - b.y);
-        public override string ToString() => $"({x:0.##}, {y:0.##})";
     }
 
     public struct Vector3
@@ -55,13 +54,11 @@ namespace UnityEngine
         static System.Random random = new System.Random();
         public static void InitState(int seed) => random = new System.Random(seed);
         public static float Range(float min, float max) => min + (float)random.NextDouble() * (max - min);
-        public static int Range(int min, int max) => max <= min ? min : random.Next(min, max);
     }
 
     public static class Time
     {
         public static float deltaTime => Engine.step;
-        public static float time => Engine.time;
     }
 
     public static class Debug

@@ -70,9 +70,6 @@ namespace UnityEngine
         internal readonly List<Component> components = new List<Component>();
         internal bool active = true, asset, kept;
         public Transform transform { get; }
-        public GameObject gameObject => this;
-
-        public GameObject() : this("New Game Object") { }
 
         public GameObject(string name, params Type[] components)
         {
@@ -117,7 +114,6 @@ namespace UnityEngine
                 foreach (GameObject g in child.gameObject.Subtree(all)) yield return g;
         }
 
-        public static GameObject Find(string name) => Engine.Live.FirstOrDefault(g => g.name == name && g.activeInHierarchy);
     }
 
     public class Component : Object
@@ -125,7 +121,6 @@ namespace UnityEngine
         public GameObject gameObject { get; internal set; }
         public Transform transform => gameObject.transform;
         public override string name { get => gameObject.name; set => gameObject.name = value; }
-        public Component GetComponent(Type type) => gameObject.GetComponent(type);
         public T GetComponent<T>() => gameObject.GetComponent<T>();
         public T GetComponentInChildren<T>() => gameObject.GetComponentInChildren<T>();
         public T[] GetComponentsInChildren<T>() => gameObject.GetComponentsInChildren<T>();
@@ -165,7 +160,7 @@ namespace UnityEngine
             set => localPosition = parentT ? value - parentT.position : value;
         }
 
-        public Transform parent { get => parentT; set => SetParent(value); }
+        public Transform parent => parentT;
         public Transform root => parentT ? parentT.root : this;
         public int childCount => children.Count;
         public Transform GetChild(int index) => children[index];
@@ -208,7 +203,6 @@ namespace UnityEngine
         public static float step = 0.02f, time;
         public static string scene;
         public static bool quit;
-        public static int errors;
 
         /// <summary>Every object of the loaded scenes, kept ones too, prefabs left out.</summary>
         public static IEnumerable<GameObject> Live => objects.Where(g => !g.destroyed && !g.isAsset).ToArray();
@@ -394,7 +388,6 @@ namespace UnityEngine
             try { act(); }
             catch (Exception e)
             {
-                errors++;
                 Debug.LogError(e is TargetInvocationException t ? t.InnerException : e);
             }
         }
@@ -405,19 +398,22 @@ namespace UnityEngine
         {
             GameObject source = original as GameObject ?? (original as Component).gameObject;
             var map = new Dictionary<Object, Object>(ReferenceEqualityComparer.Instance);
-            building++;
             GameObject copy;
-            try { copy = Clone(source, map); }
-            finally { building--; }
-            copy.name = source.name + "(Clone)";
-            foreach (var pair in map)
-                if (pair.Key is Component from) CopyFields(from, (Component)pair.Value, map);
-            if (parent) copy.transform.SetParent(parent);
-            if (place is (Vector3 position, Quaternion rotation))
+            building++;
+            try
             {
-                copy.transform.position = position;
-                copy.transform.rotation = rotation;
+                copy = Clone(source, map);
+                copy.name = source.name + "(Clone)";
+                foreach (var pair in map)
+                    if (pair.Key is Component from) CopyFields(from, (Component)pair.Value, map);
+                if (parent) copy.transform.SetParent(parent);
+                if (place is (Vector3 position, Quaternion rotation))
+                {
+                    copy.transform.position = position;
+                    copy.transform.rotation = rotation;
+                }
             }
+            finally { building--; }
             Wake(copy);
             return (T)map[original];
         }
