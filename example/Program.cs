@@ -25,7 +25,7 @@ public static class Program
         if (!Engine.quit) Application.Quit();
     }
 
-    static GameObject Find(string name, int n = 1) =>
+    public static GameObject Find(string name, int n = 1) =>
         Engine.Live.Where(g => g.name == name && g.activeInHierarchy).Skip(n - 1).FirstOrDefault();
 
     static T Find<T>(string name, int n = 1) where T : Component

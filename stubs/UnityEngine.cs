@@ -279,7 +279,7 @@ namespace UnityEngine
         static bool Runs(MonoBehaviour b) => !b.destroyed && b.enabled && b.awoken && b.gameObject.activeInHierarchy;
 
         static MonoBehaviour[] Behaviours() =>
-            objects.Where(g => !g.destroyed && !g.isAsset && g.activeInHierarchy).SelectMany(g => g.components.OfType<MonoBehaviour>()).ToArray();
+            Live.Where(g => g.activeInHierarchy).SelectMany(g => g.components.OfType<MonoBehaviour>()).ToArray();
 
         // Awake, once, for the behaviours of an object and its active descendants, unless a scene
         // or a copy is still being built.

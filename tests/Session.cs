@@ -46,7 +46,7 @@ public static class Session
     public static T Find<T>() where T : Object => Object.FindObjectOfType<T>();
     public static Car Car => Find<Car>();
     public static MoneySystem Money => Find<MoneySystem>();
-    public static GameObject Obj(string name) => Engine.Live.FirstOrDefault(g => g.name == name && g.activeInHierarchy);
+    public static GameObject Obj(string name) => Program.Find(name);
     public static Transform Page(int index) => Find<Carscreens>().transform.GetChild(index);
 
     public static Transform Child(this Transform t, string path)
