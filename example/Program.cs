@@ -26,7 +26,11 @@ public static class Program
     }
 
     public static GameObject Find(string name, int n = 1) =>
-        Engine.Live.Where(g => g.name == name && g.activeInHierarchy).Skip(n - 1).FirstOrDefault();
+        Engine.Live.Where(g => g.name == name && OnScreen(g.transform)).Skip(n - 1).FirstOrDefault();
+
+    // Active, and under a garage page only on the current car's page.
+    static bool OnScreen(Transform t) => !t || t.gameObject.activeInHierarchy && OnScreen(t.parent) &&
+        !(t.GetComponent<CarScreen>() && t.GetComponentInChildren<Play>().CarIndex != UnityEngine.Object.FindObjectOfType<CarIndex>().currentCarIndex);
 
     static T Find<T>(string name, int n = 1) where T : Component
     {
@@ -98,23 +102,27 @@ public static class Program
     {
         StateManager state = UnityEngine.Object.FindObjectOfType<StateManager>();
         MoneySystem money = UnityEngine.Object.FindObjectOfType<MoneySystem>();
+        Car car = UnityEngine.Object.FindObjectOfType<Car>();
         string status = $"[{Engine.scene}] state {state?.GameState} money {money?.money} diamonds {money?.diamonds}";
+        if (Engine.scene == "Menu") status += " preview " + car?.title;
         if (Engine.scene == "Game")
         {
-            Car car = UnityEngine.Object.FindObjectOfType<Car>();
             status += car ? $" car at {car.transform.position} speed {car.initialSpeed:0.##} health {car.healthText.text}" : " car destroyed";
             status += " score " + UnityEngine.Object.FindObjectOfType<Score>()?.score;
         }
         Console.WriteLine(status);
+        // What lies on the road up to 60 units ahead of the car, nearest first.
+        if (Engine.scene == "Game" && car)
+            foreach (GameObject g in Engine.Live.Where(g => g.activeInHierarchy && (g.GetComponent<Obstacle>() || g.GetComponent<Door>() || g.GetComponent<Coin>()))
+                .Where(g => g.transform.position.x >= car.transform.position.x && g.transform.position.x <= car.transform.position.x + 60).OrderBy(g => g.transform.position.x))
+                Console.WriteLine($"ahead: {g.name} at {g.transform.position}");
         foreach (GameObject canvas in Engine.Live.Where(g => g.name == "Canvas")) Print(canvas.transform, 0);
     }
 
     // Each active UI object by name, with its text, fill, value and whether its button is interactable.
     static void Print(Transform t, int depth)
     {
-        if (!t.gameObject.activeInHierarchy) return;
-        // Only the garage page of the current car is on screen.
-        if (t.GetComponent<CarScreen>() && t.GetComponentInChildren<Play>().CarIndex != UnityEngine.Object.FindObjectOfType<CarIndex>().currentCarIndex) return;
+        if (!OnScreen(t)) return;
         string line = new string(' ', depth * 2) + t.name;
         if (t.GetComponent<Text>() is Text text && text) line += $" \"{text.text}\"";
         if (t.GetComponent<Image>() is Image image && image) line += $" fill {image.fillAmount:0.##}" + (image.color.a != 1 ? $" alpha {image.color.a:0.##}" : "");

@@ -138,7 +138,7 @@ public static class Scenes
     {
         TRow row = UI<TRow>(name, screen.transform);
         for (int i = 0; i < 10; i++) UI<UpgradeValue>("Level", row.transform, typeof(Image)).valueIndex = i;
-        TButton button = UI<TButton>("Upgrade", row.transform, typeof(Button));
+        TButton button = UI<TButton>("Upgrade" + name.Replace("Upgrade", ""), row.transform, typeof(Button));
         wire(button);
         button.GetComponent<Button>().OnClick(upgrade(button));
         UI<Text>("Price", button.transform);

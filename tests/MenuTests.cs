@@ -94,11 +94,11 @@ public class MenuTests
         Session.Start(("money", 1000));
         Session.Page(0).Tap("Upgrade");
         Transform screen = Session.Find<UpgradeScreen>().transform;
-        Assert.Equal("100$", screen.Text("HealthUpgrade/Upgrade/Price"));
+        Assert.Equal("100$", screen.Text("HealthUpgrade/UpgradeHealth/Price"));
         foreach (string row in new[] { "HealthUpgrade", "TurnSpeedUpgrade", "BrakePowerUpgrade", "BrakeReloadUpgrade" })
-            screen.Tap(row + "/Upgrade");
+            screen.Tap(row + "/Upgrade" + row.Replace("Upgrade", ""));
         Assert.Equal(600, Session.Money.money);
-        Assert.Equal("200$", screen.Text("HealthUpgrade/Upgrade/Price"));
+        Assert.Equal("200$", screen.Text("HealthUpgrade/UpgradeHealth/Price"));
         UpgradeValue[] pips = screen.Child("HealthUpgrade").GetComponentsInChildren<UpgradeValue>();
         Assert.Equal(new[] { 255f, 0.5f }, pips.Take(2).Select(p => p.GetComponent<Image>().color.a));
         Assert.Equal(1, PlayerPrefs.GetInt("Car0BrakingSystemReloadTimeUpgrade"));
@@ -115,11 +115,11 @@ public class MenuTests
         Session.Start(("money", 100000), ("Car0TurnSpeedUpgrade", 3), ("Car0BrakingSystemPowerUpgrade", 9));
         Session.Page(0).Tap("Upgrade");
         Transform screen = Session.Find<UpgradeScreen>().transform;
-        Assert.Equal("400$", screen.Text("TurnSpeedUpgrade/Upgrade/Price"));
-        screen.Tap("BrakePowerUpgrade/Upgrade");
+        Assert.Equal("400$", screen.Text("TurnSpeedUpgrade/UpgradeTurnSpeed/Price"));
+        screen.Tap("BrakePowerUpgrade/UpgradeBrakePower");
         Assert.Equal(99000, Session.Money.money);
-        Assert.Equal("Max", screen.Text("BrakePowerUpgrade/Upgrade/Price"));
-        Assert.False(screen.CanTap("BrakePowerUpgrade/Upgrade"));
+        Assert.Equal("Max", screen.Text("BrakePowerUpgrade/UpgradeBrakePower/Price"));
+        Assert.False(screen.CanTap("BrakePowerUpgrade/UpgradeBrakePower"));
         Assert.All(screen.Child("BrakePowerUpgrade").GetComponentsInChildren<UpgradeValue>(), p => Assert.Equal(255, p.GetComponent<Image>().color.a));
     }
 
@@ -129,17 +129,17 @@ public class MenuTests
         Session.Start(("Car2", 1), ("Car3", 1), ("diamonds", 1));
         Session.Page(2).Tap("Upgrade");
         Transform screen = Session.Find<UpgradeScreen>().transform;
-        Assert.Equal(new[] { "N/A", "N/A" }, new[] { "BrakePowerUpgrade/Upgrade/Price", "BrakeReloadUpgrade/Upgrade/Price" }.Select(screen.Text));
-        Assert.False(screen.CanTap("BrakePowerUpgrade/Upgrade") || screen.CanTap("BrakeReloadUpgrade/Upgrade"));
-        screen.Tap("HealthUpgrade/Upgrade");
+        Assert.Equal(new[] { "N/A", "N/A" }, new[] { "BrakePowerUpgrade/UpgradeBrakePower/Price", "BrakeReloadUpgrade/UpgradeBrakeReload/Price" }.Select(screen.Text));
+        Assert.False(screen.CanTap("BrakePowerUpgrade/UpgradeBrakePower") || screen.CanTap("BrakeReloadUpgrade/UpgradeBrakeReload"));
+        screen.Tap("HealthUpgrade/UpgradeHealth");
         Assert.Equal("Not enough money", Session.Obj("WarningMessage").transform.Text("Message"));
         Assert.Equal(0, Cars.CarsUpgrades[2].HealthUpgrade);
 
         screen.Tap("Close");
         Session.Page(3).Tap("Upgrade");
-        Assert.Equal("1", screen.Text("BrakeReloadUpgrade/Upgrade/Price"));
-        Assert.Equal(255, screen.Child("BrakeReloadUpgrade/Upgrade/Diamonds").GetComponent<Image>().color.a);
-        screen.Tap("BrakeReloadUpgrade/Upgrade");
+        Assert.Equal("1", screen.Text("BrakeReloadUpgrade/UpgradeBrakeReload/Price"));
+        Assert.Equal(255, screen.Child("BrakeReloadUpgrade/UpgradeBrakeReload/Diamonds").GetComponent<Image>().color.a);
+        screen.Tap("BrakeReloadUpgrade/UpgradeBrakeReload");
         Assert.Equal(0, Session.Money.diamonds);
         Assert.Equal(1, Cars.CarsUpgrades[3].BrakingSystemReloadTimeUpgrade);
     }
