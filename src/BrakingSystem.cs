@@ -13,7 +13,7 @@ public class BrakingSystem : MonoBehaviour
     {
         car = FindObjectOfType<Car>();
         image = GetComponent<Image>();
-        reloadTime = car.brakingSystemReloadTime;
+        reloadTime = FindObjectOfType<CarManager>().GetUpgradedCarRef(car.developCarIndex).brakeReload;
         image.fillAmount = 0;
     }
 

@@ -44,8 +44,8 @@ public class Car : MonoBehaviour
             return;
         }
         carManager = FindObjectOfType<CarManager>();
-        // Upgraded stats replace the inspector values. BrakingSystem reads brakingSystemReloadTime
-        // in its own Start, so it gets the upgraded value only if this Start runs first.
+        // Upgraded stats replace the inspector values. BrakingSystem reads the upgraded reload time
+        // from CarManager itself, so the order of the two Starts does not matter.
         CarManager.CarRef upgradedCarRef = carManager.GetUpgradedCarRef(developCarIndex);
         
         initialHealth = upgradedCarRef.health;
@@ -66,9 +66,8 @@ public class Car : MonoBehaviour
         // First runs 1 second after Start, then every 5 seconds.
         InvokeRepeating("ClearObstacles", 1, 5);
 
-        // The integer division happens first. Price 250 gives (250/100)*70 = 140, not 175, and any
-        // price under 100 gives 0.
-        sellPrice = (price / 100) * 70;
+        // 70% of the price, rounded down: price 250 gives 175.
+        sellPrice = price * 70 / 100;
 
         settingsManager = FindObjectOfType<SettingsManager>();
         audioSource = GetComponent<AudioSource>();

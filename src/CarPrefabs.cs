@@ -11,6 +11,7 @@ public class CarPrefabs : MonoBehaviour
         if (isCars)
         {
             Destroy(gameObject);
+            return;
         }
         DontDestroyOnLoad(gameObject);
         isCars = true;

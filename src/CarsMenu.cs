@@ -173,7 +173,7 @@ public class CarsMenu : MonoBehaviour
         if (car.price != 0)
         {
             carScreen.GetComponentInChildren<SellCar>().GetComponentInChildren<SellValue>().GetComponent<Text>().text = string.Format("{0}$ ", cr.sellPrice);
-            carScreen.GetComponentInChildren<SellCar>().GetComponentInChildren<SellValue>().value = car.sellPrice;
+            carScreen.GetComponentInChildren<SellCar>().GetComponentInChildren<SellValue>().value = cr.sellPrice;
             carScreen.GetComponentInChildren<SellCar>().GetComponentInChildren<ImageDiamonds>().gameObject.SetActive(false);
             carScreen.GetComponentInChildren<UpgradeButton>().carIndex = car.developCarIndex;
             carScreen.GetComponentInChildren<UpgradeButton>().isDiamond = false;

@@ -42,6 +42,8 @@ public class LanguageDropdown : MonoBehaviour {
                 i =  3;
                 break;
             case "Chinese":
+            case "ChineseSimplified":
+            case "ChineseTraditional":
                 i =  4;
                 break;
             default:

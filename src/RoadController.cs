@@ -229,14 +229,14 @@ public class RoadController : MonoBehaviour
                         {
                             // When less than 20 units past the previous obstacle, the position is
                             // pushed forward by 0 to 25 units.
-                            position += Mathf.Clamp(position - obstaclesList[obstaclesList.Count - 1].transform.position.x + 20, 0, 25);
+                            position += Mathf.Clamp(20 - (position - obstaclesList[obstaclesList.Count - 1].transform.position.x), 0, 25);
                         }
 
                         bool rightSide = Mathf.FloorToInt(Random.Range(0, 1.99f)) == 0;
 
                         // Side is picked at random; the right side gets z 0.5 and a 180 in the
                         // rotation.
-                        obstaclesList.Add(Instantiate(typeOfObstacle, new Vector3(position, 0.2f, rightSide ? 0.5f : -0.5f), new Quaternion(0, rightSide ? 180 : 0, 0, 0)));
+                        obstaclesList.Add(Instantiate(typeOfObstacle, new Vector3(position, 0.2f, rightSide ? 0.5f : -0.5f), Quaternion.Euler(0, rightSide ? 180 : 0, 0)));
                         // Moves the random x window further along the tile for the next obstacle,
                         // e.g. 0 to 10 becomes 30 to 60.
                         startValue = endValue + 20;
@@ -252,7 +252,7 @@ public class RoadController : MonoBehaviour
                         }
                         if (position - obstaclesList[obstaclesList.Count - 1].transform.position.x <= 20)
                         {
-                            position += Mathf.Clamp(position - obstaclesList[obstaclesList.Count - 1].transform.position.x + 20, 0, 25);
+                            position += Mathf.Clamp(20 - (position - obstaclesList[obstaclesList.Count - 1].transform.position.x), 0, 25);
                         }
 
                         // Type 4 goes high in lane dZvalue and two more obstacles fill the other
@@ -326,8 +326,8 @@ public class RoadController : MonoBehaviour
                         obstaclesList.Add(Instantiate(state1, new Vector3(position, 0.12f, zPosition1), Quaternion.identity));
                         GameObject state2 = obstacles[Mathf.FloorToInt(Random.Range(randomState1, randomState2))];
                         obstaclesList.Add(Instantiate(state2, new Vector3(position, 0.12f, zPosition2), Quaternion.identity));
-                        // Clamps keep the next window near the tile's start; an obstacle added
-                        // here does not bump subtractFactor.
+                        subtractFactor += 3;
+                        // Clamps keep the next window near the tile's start.
                         startValue = Mathf.Clamp(endValue + 25, 10, 40);
                         endValue = Mathf.Clamp(startValue + 30, 20, 45) ;
 
@@ -355,13 +355,13 @@ public class RoadController : MonoBehaviour
                         {
                             if (position - obstaclesList[obstaclesList.Count - 1].transform.position.x <= 20)
                             {
-                                position += Mathf.Clamp(position - obstaclesList[obstaclesList.Count - 1].transform.position.x + 20, 0, 25);
+                                position += Mathf.Clamp(20 - (position - obstaclesList[obstaclesList.Count - 1].transform.position.x), 0, 25);
                             }
                             else if (obstaclesList[obstaclesList.Count - 1].GetComponent<Door>() && Mathf.FloorToInt(obstaclesList[obstaclesList.Count - 1].GetComponentInChildren<Obstacle>().damage) == 10)
                             {
                                 if (position - obstaclesList[obstaclesList.Count - 1].transform.position.x <= 20)
                                 {
-                                    position += Mathf.Clamp(position - obstaclesList[obstaclesList.Count - 1].transform.position.x + 20, 0, 25);
+                                    position += Mathf.Clamp(20 - (position - obstaclesList[obstaclesList.Count - 1].transform.position.x), 0, 25);
                                 }
                             }
 
@@ -438,8 +438,8 @@ public class RoadController : MonoBehaviour
                     // lane the coin moves lanes, though the new lane is not checked again.
                     for (int j = 0; j< subtractFactor; j++)
                     {
-                        bool notInPath = ((obstaclesList[obstaclesList.Count - (1 + j)].transform.position.x - position >= 4) ? true : (obstaclesList[obstaclesList.Count - (1 + j)].transform.position.x - position >= 4) ? true : false);
-                        if (!notInPath)
+                        bool notInPath = ((obstaclesList[obstaclesList.Count - (1 + j)].transform.position.x - position >= 4) ? true : (position - obstaclesList[obstaclesList.Count - (1 + j)].transform.position.x >= 4) ? true : false);
+                        if (notInPath)
                         {
                             continue;
                         }

@@ -7,9 +7,8 @@ public class WatchRewardAd : MonoBehaviour {
     private int showedTodayAds;
 
     void Start() {
-        // Only the day of the month is stored. The same day number in a later month therefore
-        // keeps the old count.
-        if (PlayerPrefs.GetInt("adDay") == DateTime.Today.Day)
+        // The day is stored as a count of days, so each new day starts a new count.
+        if (PlayerPrefs.GetInt("adDay") == (int)(DateTime.Today.Ticks / TimeSpan.TicksPerDay))
             showedTodayAds = PlayerPrefs.GetInt("showedTodayAds");
         else
             showedTodayAds = 0;
@@ -21,12 +20,12 @@ public class WatchRewardAd : MonoBehaviour {
     }
 
     private void OnDestroy() {
-        PlayerPrefs.SetInt("adDay", DateTime.Today.Day);
+        PlayerPrefs.SetInt("adDay", (int)(DateTime.Today.Ticks / TimeSpan.TicksPerDay));
         PlayerPrefs.SetInt("showedTodayAds", showedTodayAds);
     }
 
     private void OnApplicationQuit() {
-        PlayerPrefs.SetInt("adDay", DateTime.Today.Day);
+        PlayerPrefs.SetInt("adDay", (int)(DateTime.Today.Ticks / TimeSpan.TicksPerDay));
         PlayerPrefs.SetInt("showedTodayAds", showedTodayAds);
     }
 
@@ -45,7 +44,7 @@ public class WatchRewardAd : MonoBehaviour {
             FindObjectOfType<MoneySystem>().SaveMoney();
 
             showedTodayAds++;
-            PlayerPrefs.SetInt("adDay", DateTime.Today.Day);
+            PlayerPrefs.SetInt("adDay", (int)(DateTime.Today.Ticks / TimeSpan.TicksPerDay));
             PlayerPrefs.SetInt("showedTodayAds", showedTodayAds);
 
             if (showedTodayAds > 10)

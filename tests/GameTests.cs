@@ -55,6 +55,45 @@ public class GameTests
     }
 
     [Fact]
+    public void Road_DoorsFaceTheirSide_PushedObstaclesStand20Apart_CoinsLeaveAnObstaclesLane()
+    {
+        Session.Start();
+        Session.Drive();
+        RoadController road = Session.Find<RoadController>();
+        var gaps = new System.Collections.Generic.List<float>();
+        GameObject last = null;
+        for (int tile = 0; tile < 200; tile++)
+        {
+            GameObject[] before = Engine.Live.ToArray();
+            road.AddTile();
+            GameObject[] added = Engine.Live.Except(before).ToArray();
+            GameObject[] obstacles = added.Where(g => !g.transform.parent && (g.GetComponent<Obstacle>() || g.GetComponent<Door>())).ToArray();
+            foreach (GameObject obstacle in obstacles)
+            {
+                // A door, or a hammer over its lane, is pushed up to 20 past the obstacle before it.
+                if (last && (obstacle.GetComponent<Door>() || obstacle.transform.position.y > 1))
+                    gaps.Add(obstacle.transform.position.x - last.transform.position.x);
+                last = obstacle;
+            }
+            foreach (GameObject door in obstacles.Where(g => g.GetComponent<Door>()))
+            {
+                bool right = door.transform.position.z > 0;
+                Assert.Equal(right ? 1 : 0, door.transform.rotation.y, 3);
+                Assert.Equal(right ? 0 : 1, door.transform.rotation.w, 3);
+            }
+            // A coin near a single obstacle of its tile, not a door nor one of a row, leaves its lane.
+            foreach (GameObject coin in added.Where(g => g.GetComponent<Coin>()))
+            {
+                GameObject[] near = obstacles.Where(o => System.Math.Abs(o.transform.position.x - coin.transform.position.x) < 4).ToArray();
+                if (near.Length == 1 && !near[0].GetComponent<Door>() && obstacles.Count(o => o.transform.position.x == near[0].transform.position.x) == 1)
+                    Assert.NotEqual(near[0].transform.position.z, coin.transform.position.z);
+            }
+        }
+        Assert.Contains(gaps, g => System.Math.Abs(g - 20) < 0.01f);
+        Assert.All(gaps, g => Assert.True(g > -10));
+    }
+
+    [Fact]
     public void Steer_HoldTheTurnButtonsOrSwipeALane()
     {
         Session.Start();
@@ -98,6 +137,12 @@ public class GameTests
         Assert.Equal(13, car.initialSpeed, 1);
         Assert.Equal(5, car.turnSpeed, 1);
         Assert.True(fill.fillAmount < 0.1f);
+
+        // The upgraded reload time counts: ten levels take the Runner's 4 seconds down to 2.
+        Session.Start(("Car0BrakingSystemReloadTimeUpgrade", 10));
+        Session.Drive();
+        Session.Run("wait 2.1");
+        Assert.Equal(1, Session.Obj("Brake").GetComponent<Image>().fillAmount);
     }
 
     [Fact]

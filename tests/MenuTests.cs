@@ -267,7 +267,7 @@ public class MenuTests
     [Fact]
     public void RewardedAd_Pays100_AndIsRemovedPastTheDailyCap()
     {
-        Session.Start(("adDay", DateTime.Today.Day), ("showedTodayAds", 9));
+        Session.Start(("adDay", (int)(DateTime.Today.Ticks / TimeSpan.TicksPerDay)), ("showedTodayAds", 9));
         Session.Run("tap Store", "tap WatchAd");
         Assert.Equal(100, Session.Money.money);
         Assert.Equal(100, PlayerPrefs.GetInt("money"));
@@ -281,7 +281,7 @@ public class MenuTests
     [Fact]
     public void RewardedAd_AnotherDaysCountStartsAgain()
     {
-        Session.Start(("adDay", DateTime.Today.Day % 28 + 1), ("showedTodayAds", 11));
+        Session.Start(("adDay", (int)(DateTime.Today.Ticks / TimeSpan.TicksPerDay) - 1), ("showedTodayAds", 11));
         Session.Run("tap Store", "tap WatchAd");
         Assert.NotNull(Session.Obj("WatchAd"));
         Assert.Equal(1, PlayerPrefs.GetInt("showedTodayAds"));
