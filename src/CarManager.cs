@@ -100,7 +100,7 @@ public class CarManager : MonoBehaviour
         return true;
     }
 
-    public void ClearUprageDataOfCarWithIndex(int index)
+    public void ClearUpgradeDataOfCarWithIndex(int index)
     {
         CarsUpgrades[index] = new CarUpgrades();
     }

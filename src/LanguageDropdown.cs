@@ -47,7 +47,7 @@ public class LanguageDropdown : MonoBehaviour {
                 i =  4;
                 break;
             default:
-                i = 0; ;
+                i = 0;
                 break;
         }
 

@@ -51,7 +51,7 @@ public class SellCar : MonoBehaviour
         gameObject.SetActive(false);
         // Play and upgrade are disabled as the car is no longer owned.
         play.GetComponent<Button>().interactable = false;
-        carManager.ClearUprageDataOfCarWithIndex(CarDevelopIndex);
+        carManager.ClearUpgradeDataOfCarWithIndex(CarDevelopIndex);
         carManager.hasUpdated = false;
         carManager.hasUpdatedNum = 0;
         

@@ -8,7 +8,7 @@ public class TurningSystem : MonoBehaviour
 
     Car car;
     bool isTurning;
-    bool isTurnungLeft;
+    bool isTurningLeft;
     // Start is called before the first frame update
     void Start()
     {
@@ -20,7 +20,7 @@ public class TurningSystem : MonoBehaviour
     {
         if (isTurning)
         {
-            if (isTurnungLeft)
+            if (isTurningLeft)
             {
                 car.TurnLeft();
             }
@@ -38,11 +38,11 @@ public class TurningSystem : MonoBehaviour
     {
         if (isLeft)
         {
-            isTurnungLeft = true;
+            isTurningLeft = true;
         }
         else
         {
-            isTurnungLeft = false;
+            isTurningLeft = false;
         }
         isTurning = true;
     }
