@@ -115,8 +115,7 @@ public class RoadController : MonoBehaviour
             float start = currentTile.transform.position.x - 25;
             float startValue = 0;
             float endValue = 10;
-            int subtractFactor;
-            subtractFactor = 0;
+            int obstaclesOnTile = 0;
 
             for (int i = 0; i < numberOfObstacles; i++)
             {
@@ -126,66 +125,66 @@ public class RoadController : MonoBehaviour
                 {
 
                     float position = start + Random.Range(startValue, endValue);
-                    // dZvalue is a lane number from 1 to 3, turned into z 4, 0 and -4 below.
-                    int dZvalue = Mathf.FloorToInt(Random.Range(1, 3.99f));
+                    // The lane is numbered 1 to 3, turned into z 4, 0 and -4 below.
+                    int lane = Mathf.FloorToInt(Random.Range(1, 3.99f));
 
                     if (obstaclesList.Count >= 2)
                     {
-                        int BZvalue = 0;
-                        int CZvalue = 0;
+                        int lastLane = 0;
+                        int laneBeforeLast = 0;
                         // Lanes of the last two obstacles are read back from their z; any other z
                         // leaves the value at 0, which never matches a lane.
                         switch (Mathf.FloorToInt(obstaclesList[obstaclesList.Count - 1].transform.position.z))
                         {
                             case -4:
-                                BZvalue = 3;
+                                lastLane = 3;
                                 break;
 
                             case 0:
-                                BZvalue = 2;
+                                lastLane = 2;
                                 break;
 
                             case 4:
-                                BZvalue = 1;
+                                lastLane = 1;
                                 break;
                         }
                         switch (Mathf.FloorToInt(obstaclesList[obstaclesList.Count - 2].transform.position.z))
                         {
                             case -4:
-                                CZvalue = 3;
+                                laneBeforeLast = 3;
                                 break;
 
                             case 0:
-                                CZvalue = 2;
+                                laneBeforeLast = 2;
                                 break;
 
                             case 4:
-                                CZvalue = 1;
+                                laneBeforeLast = 1;
                                 break;
                         }
 
                         // When the last two obstacles share the lane just drawn, the lane is moved
                         // to one of the other two, so three in a row never share a lane.
-                        if (BZvalue == dZvalue && CZvalue == dZvalue)
+                        if (lastLane == lane && laneBeforeLast == lane)
                         {
-                            switch (BZvalue)
+                            switch (lastLane)
                             {
                                 case 1:
-                                    dZvalue = Mathf.FloorToInt(Random.Range(2, 3.99f));
+                                    lane = Mathf.FloorToInt(Random.Range(2, 3.99f));
                                     break;
 
                                 case 3:
-                                    dZvalue = Mathf.FloorToInt(Random.Range(1, 2.99f));
+                                    lane = Mathf.FloorToInt(Random.Range(1, 2.99f));
                                     break;
 
                                 case 2:
                                     if (Mathf.FloorToInt(Random.Range(0, 1.99f)) == 0)
                                     {
-                                        dZvalue = 1;
+                                        lane = 1;
                                     }
                                     else
                                     {
-                                        dZvalue = 3;
+                                        lane = 3;
                                     }
                                     break;
                             }
@@ -241,7 +240,7 @@ public class RoadController : MonoBehaviour
                         // e.g. 0 to 10 becomes 30 to 60.
                         startValue = endValue + 20;
                         endValue = startValue + 30;
-                        subtractFactor++;
+                        obstaclesOnTile++;
                     }
                     else if (typeOfObstacle == obstacles[4])
                     {
@@ -255,10 +254,10 @@ public class RoadController : MonoBehaviour
                             position += Mathf.Clamp(20 - (position - obstaclesList[obstaclesList.Count - 1].transform.position.x), 0, 25);
                         }
 
-                        // Type 4 goes high in lane dZvalue and two more obstacles fill the other
+                        // Type 4 goes high in that lane and two more obstacles fill the other
                         // two lanes at road level.
                         float zPosition = 0;
-                        switch (dZvalue)
+                        switch (lane)
                         {
                             case 1:
                                 zPosition = 4;
@@ -276,7 +275,7 @@ public class RoadController : MonoBehaviour
                         obstaclesList.Add(Instantiate(typeOfObstacle, new Vector3(position, 1.7f, zPosition), Quaternion.identity));
                         float zPosition1 = 0;
                         float zPosition2 = 0;
-                        switch (dZvalue)
+                        switch (lane)
                         {
                             case 1:
                                 zPosition1 = 0;
@@ -295,38 +294,38 @@ public class RoadController : MonoBehaviour
                         }
 
 
-                        float randomState1;
-                        float randomState2;
+                        float fillerMin;
+                        float fillerMax;
                         // Tier 5 draws the lane fillers only from index 0, tier 6 from 0 to 1,
                         // tier 7 and others from 0 to 2.
                         switch (difficulty)
                         {
                             case 5:
-                                randomState1 = 0;
-                                randomState2 = 0.99f;
+                                fillerMin = 0;
+                                fillerMax = 0.99f;
                                 break;
 
                             case 6:
-                                randomState1 = 0;
-                                randomState2 = 1.99f;
+                                fillerMin = 0;
+                                fillerMax = 1.99f;
                                 break;
 
                             case 7:
-                                randomState1 = 0;
-                                randomState2 = 2.99f;
+                                fillerMin = 0;
+                                fillerMax = 2.99f;
                                 break;
 
                             default:
-                                randomState1 = 0;
-                                randomState2 = 2.99f;
+                                fillerMin = 0;
+                                fillerMax = 2.99f;
                                 break;
                         }
 
-                        GameObject state1 = obstacles[Mathf.FloorToInt(Random.Range(randomState1, randomState2))];
-                        obstaclesList.Add(Instantiate(state1, new Vector3(position, 0.12f, zPosition1), Quaternion.identity));
-                        GameObject state2 = obstacles[Mathf.FloorToInt(Random.Range(randomState1, randomState2))];
-                        obstaclesList.Add(Instantiate(state2, new Vector3(position, 0.12f, zPosition2), Quaternion.identity));
-                        subtractFactor += 3;
+                        GameObject filler1 = obstacles[Mathf.FloorToInt(Random.Range(fillerMin, fillerMax))];
+                        obstaclesList.Add(Instantiate(filler1, new Vector3(position, 0.12f, zPosition1), Quaternion.identity));
+                        GameObject filler2 = obstacles[Mathf.FloorToInt(Random.Range(fillerMin, fillerMax))];
+                        obstaclesList.Add(Instantiate(filler2, new Vector3(position, 0.12f, zPosition2), Quaternion.identity));
+                        obstaclesOnTile += 3;
                         // Clamps keep the next window near the tile's start.
                         startValue = Mathf.Clamp(endValue + 25, 10, 40);
                         endValue = Mathf.Clamp(startValue + 30, 20, 45) ;
@@ -334,19 +333,19 @@ public class RoadController : MonoBehaviour
                     }
                     else
                     {
-                        float yPosition = 0;
-                        switch (dZvalue)
+                        float zPosition = 0;
+                        switch (lane)
                         {
                             case 1:
-                                yPosition = 4;
+                                zPosition = 4;
                                 break;
 
                             case 2:
-                                yPosition = 0;
+                                zPosition = 0;
                                 break;
 
                             case 3:
-                                yPosition = -4;
+                                zPosition = -4;
                                 break;
                         }
                         // The spacing shift only applies once 20 or more obstacles exist and the
@@ -366,12 +365,11 @@ public class RoadController : MonoBehaviour
                             }
 
                         }
-                        obstaclesList.Add(Instantiate(typeOfObstacle, new Vector3(position, 0.12f, yPosition), Quaternion.identity));
+                        obstaclesList.Add(Instantiate(typeOfObstacle, new Vector3(position, 0.12f, zPosition), Quaternion.identity));
                         startValue = endValue + 10;
                         endValue = startValue + 30;
-                        // subtractFactor counts obstacles placed on this tile; the coin loop looks
-                        // back at that many entries.
-                        subtractFactor++;
+                        // The coin loop looks back at obstaclesOnTile entries.
+                        obstaclesOnTile++;
                     }
 
 
@@ -393,7 +391,6 @@ public class RoadController : MonoBehaviour
                 // previous slot's end.
                 float incValue = (50f / howMany);
                 int zValue = Mathf.FloorToInt(Random.Range(1,3.99f));
-                int sum = 0;
 
                 switch(zValue)
                 {
@@ -436,9 +433,9 @@ public class RoadController : MonoBehaviour
 
                     // Each coin is checked against the obstacles placed on this tile; on a shared
                     // lane the coin moves lanes, though the new lane is not checked again.
-                    for (int j = 0; j< subtractFactor; j++)
+                    for (int j = 0; j< obstaclesOnTile; j++)
                     {
-                        bool notInPath = ((obstaclesList[obstaclesList.Count - (1 + j)].transform.position.x - position >= 4) ? true : (position - obstaclesList[obstaclesList.Count - (1 + j)].transform.position.x >= 4) ? true : false);
+                        bool notInPath = obstaclesList[obstaclesList.Count - (1 + j)].transform.position.x - position >= 4 || position - obstaclesList[obstaclesList.Count - (1 + j)].transform.position.x >= 4;
                         if (notInPath)
                         {
                             continue;
@@ -470,7 +467,6 @@ public class RoadController : MonoBehaviour
                     }
                     xValue = incValue + 0.7f;
                     incValue = xValue + (50f / howMany);
-                    sum++;
                 }
             }
         }
