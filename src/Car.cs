@@ -60,8 +60,7 @@ public class Car : MonoBehaviour
         healthText = FindObjectOfType<HealthText>().GetComponent<Text>();
         UpdateHealth();
 
-        RoadController _roadController = FindObjectOfType<RoadController>();
-        roadController = _roadController;
+        roadController = FindObjectOfType<RoadController>();
 
         // First runs 1 second after Start, then every 5 seconds.
         InvokeRepeating("ClearObstacles", 1, 5);
@@ -71,8 +70,8 @@ public class Car : MonoBehaviour
 
         settingsManager = FindObjectOfType<SettingsManager>();
         audioSource = GetComponent<AudioSource>();
-        explosion = _roadController.explosion;
-        explosionSound = _roadController.explosionSound;
+        explosion = roadController.explosion;
+        explosionSound = roadController.explosionSound;
         FindObjectOfType<StateManager>().GameState = StateManager.GameStates.GameActive;
     }
 
@@ -127,8 +126,8 @@ public class Car : MonoBehaviour
         // z is held within [-4.5, 4.5]. The clamp stops the step exactly at the edge.
         if(transform.position.z >= -4.5)
         {
-            float y = Mathf.Clamp(transform.position.z - turnSpeed * Time.deltaTime, -4.5f, 100f);
-            transform.position = new Vector3(transform.position.x, transform.position.y, y);
+            float z = Mathf.Clamp(transform.position.z - turnSpeed * Time.deltaTime, -4.5f, 100f);
+            transform.position = new Vector3(transform.position.x, transform.position.y, z);
 
         }
     }
@@ -145,8 +144,8 @@ public class Car : MonoBehaviour
         }
         if (transform.position.z <= 4.5)
         {
-            float y = Mathf.Clamp(transform.position.z + turnSpeed * Time.deltaTime, -100f, 4.5f);
-            transform.position = new Vector3(transform.position.x, transform.position.y, y);
+            float z = Mathf.Clamp(transform.position.z + turnSpeed * Time.deltaTime, -100f, 4.5f);
+            transform.position = new Vector3(transform.position.x, transform.position.y, z);
 
         }
     }

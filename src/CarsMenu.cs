@@ -113,7 +113,7 @@ public class CarsMenu : MonoBehaviour
         if (car.price != 0)
         {
             carScreen.GetComponentInChildren<PriceRef>().GetComponentInChildren<ValueRef>().GetComponent<Text>().text = string.Format("{0}$", car.price);
-            carScreen.GetComponentInChildren<PriceRef>().GetComponentInChildren<Image>().fillAmount = (float)(car.price) / (float)maxNPrice;
+            carScreen.GetComponentInChildren<PriceRef>().GetComponentInChildren<Image>().fillAmount = (float)car.price / maxNPrice;
             carScreen.GetComponentInChildren<PriceRef>().GetComponentInChildren<ImageDiamonds>().gameObject.SetActive(false);
 
         } else

@@ -43,8 +43,8 @@ public class SellCar : MonoBehaviour
         else
         {
             int value = (GetComponentInChildren<SellValue>().value);
-            MoneySystem dmoneySystem = FindObjectOfType<MoneySystem>();
-            dmoneySystem.diamonds += value;
+            MoneySystem moneySystem = FindObjectOfType<MoneySystem>();
+            moneySystem.diamonds += value;
         }
 
         buyCar.gameObject.SetActive(true);

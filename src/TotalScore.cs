@@ -5,16 +5,16 @@ using UnityEngine;
 /// </summary>
 public class TotalScore : MonoBehaviour
 {
-    Score Score;
+    Score score;
     // Start is called before the first frame update
     void Start()
     {
-        Score = FindObjectOfType<Score>();
+        score = FindObjectOfType<Score>();
     }
 
     // Update is called once per frame
     void Update()
     {
-        GetComponent<UnityEngine.UI.Text>().text = Score.score.ToString();
+        GetComponent<UnityEngine.UI.Text>().text = score.score.ToString();
     }
 }

@@ -69,73 +69,73 @@ public class UpgradeScreen : MonoBehaviour {
     /// makes every upgrade free.
     /// </summary>
     private int GetUpgradeHealthPrice() {
-        int rezValue = 0;
+        int price = 0;
 
         // Gives the same value the loop would give for level 0.
         if (carManager.CarsUpgrades[ind].HealthUpgrade == 0) return carPrice / 10;
 
-        rezValue = carPrice / 10;
+        price = carPrice / 10;
 
         for (int i = 0; i < carManager.CarsUpgrades[ind].HealthUpgrade; i++) {
-            rezValue += carPrice / 10;
+            price += carPrice / 10;
         }
 
 
-        return rezValue;
+        return price;
     }
 
     /// <summary>
     /// Same pricing rule as GetUpgradeHealthPrice, applied to the turn speed level.
     /// </summary>
     private int GetUpgradeTurnSpeedPrice() {
-        int rezValue = 0;
+        int price = 0;
 
         if (carManager.CarsUpgrades[ind].TurnSpeedUpgrade == 0) return carPrice / 10;
 
-        rezValue = carPrice / 10;
+        price = carPrice / 10;
 
         for (int i = 0; i < carManager.CarsUpgrades[ind].TurnSpeedUpgrade; i++) {
-            rezValue += carPrice / 10;
+            price += carPrice / 10;
         }
 
 
-        return rezValue;
+        return price;
     }
 
     /// <summary>
     /// Same pricing rule as GetUpgradeHealthPrice, applied to the brake power level.
     /// </summary>
     private int GetUpgradeBrakePrice() {
-        int rezValue = 0;
+        int price = 0;
 
         if (carManager.CarsUpgrades[ind].BrakingSystemPowerUpgrade == 0) return carPrice / 10;
 
-        rezValue = carPrice / 10;
+        price = carPrice / 10;
 
         for (int i = 0; i < carManager.CarsUpgrades[ind].BrakingSystemPowerUpgrade; i++) {
-            rezValue += carPrice / 10;
+            price += carPrice / 10;
         }
 
 
-        return rezValue;
+        return price;
     }
 
     /// <summary>
     /// Same pricing rule as GetUpgradeHealthPrice, applied to the brake reload level.
     /// </summary>
     private int GetUpgradeBrakeReloadPrice() {
-        int rezValue = 0;
+        int price = 0;
 
         if (carManager.CarsUpgrades[ind].BrakingSystemReloadTimeUpgrade == 0) return carPrice / 10;
 
-        rezValue = carPrice / 10;
+        price = carPrice / 10;
 
         for (int i = 0; i < carManager.CarsUpgrades[ind].BrakingSystemReloadTimeUpgrade; i++) {
-            rezValue += carPrice / 10;
+            price += carPrice / 10;
         }
 
 
-        return rezValue;
+        return price;
     }
 
     /// <summary>
