@@ -1,7 +1,7 @@
 using UnityEngine;
 
 /// <summary>
-/// Empty behaviour; both lifecycle methods do nothing yet.
+/// Marker type. RoadController places the next road tile 25 units past this point.
 /// </summary>
 public class ConnectionPoint : MonoBehaviour {
 

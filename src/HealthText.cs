@@ -1,7 +1,7 @@
 using UnityEngine;
 
 /// <summary>
-/// Empty behaviour; Start and Update currently do nothing.
+/// Marker type. Car finds the health Text by it.
 /// </summary>
 public class HealthText : MonoBehaviour {
 

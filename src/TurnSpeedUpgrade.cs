@@ -1,7 +1,7 @@
 using UnityEngine;
 
 /// <summary>
-/// Empty; holds no data or behaviour.
+/// Marker type. UpgradeScreen uses it to find the turn speed row.
 /// </summary>
 public class TurnSpeedUpgrade : MonoBehaviour
 {

@@ -1,7 +1,7 @@
 using UnityEngine;
 
 /// <summary>
-/// Empty; holds no data or behaviour.
+/// Marker type. CarScreen and CarsMenu use it to find the value Text of a stat row.
 /// </summary>
 public class ValueRef : MonoBehaviour
 {
